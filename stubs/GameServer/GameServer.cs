@@ -47,14 +47,15 @@ public static class GameServer
 		requests.Enqueue(url);
 		Match match = Regex.Match(context.Request.Url.AbsolutePath, @"channel/([^/]+)/(verify|get_order_id)\.php$");
 		object answer = match.Success ? answerFor(match.Groups[1].Value, match.Groups[2].Value, context.Request) : null;
-		Console.WriteLine("[GameServer] " + url + " -> " + (answer == null ? "404" : JsonSerializer.Serialize(answer)));
-		if (answer == null)
+		string json = answer == null ? null : JsonSerializer.Serialize(answer);
+		Console.WriteLine("[GameServer] " + url + " -> " + (json ?? "404"));
+		if (json == null)
 		{
 			context.Response.StatusCode = 404;
 		}
 		else
 		{
-			byte[] body = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(answer));
+			byte[] body = Encoding.UTF8.GetBytes(json);
 			context.Response.ContentType = "application/json";
 			context.Response.OutputStream.Write(body);
 		}
