@@ -25,7 +25,7 @@ namespace SdkCenter
         //验证ssid
         private void verifySsid(string ssid)
         {
-            string url = Utils.getWebRoot()+"channel/"+GlobalData.getInstance().getPassType()+"/verify.php?ssid="+ssid;
+            string url = Utils.getWebRoot()+"channel/"+GlobalData.getInstance().getPassType()+"/verify.php?ssid="+System.Uri.EscapeDataString(ssid);
             Debug.Log("SdkLogin360 verifySsid URL = " + url);
             HttpService.getInstance().get(url, new HttpService.HttpCallback(onVerifySsid));
         }

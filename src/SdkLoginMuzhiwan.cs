@@ -26,7 +26,7 @@ namespace SdkCenter
 
 		private void verifySsid(string ssid) 
 		{
-			string url = Utils.getWebRoot() + "channel/" + GlobalData.getInstance().getPassType() + "/verify.php?ssid=" + ssid;
+			string url = Utils.getWebRoot() + "channel/" + GlobalData.getInstance().getPassType() + "/verify.php?ssid=" + System.Uri.EscapeDataString(ssid);
 			Debug.Log("SdkLoginMuzhiwan verifySsid URL = " + url);
 			HttpService.getInstance().get(url, onVerifySsid);
 		}

@@ -53,7 +53,7 @@ namespace SdkCenter
         //验证ssid
         private void verifySsid(string ssid)
         {
-            string url = Utils.getWebRoot()+"channel/"+GlobalData.getInstance().getPassType()+"/verify.php?ssid="+ssid;
+            string url = Utils.getWebRoot()+"channel/"+GlobalData.getInstance().getPassType()+"/verify.php?ssid="+System.Uri.EscapeDataString(ssid);
             Debug.Log("SdkLoginUc verifySsid URL = " + url);
             HttpService.getInstance().get(url, new HttpService.HttpCallback(onVerifySsid));
         }

@@ -29,11 +29,11 @@ namespace SdkCenter
 			string price = map["PRODUCT_PRICE"];
 			string token = map["PASSPORT_TOKEN"];
 			string order_url = Utils.getWebRoot() + "channel/" + GlobalData.getInstance().getPassType() + "/get_order_id.php?"
-									+ "name=" + name 
-									+ "&order_id=" + order_id 
-									+ "&msg=" + msg 
-									+ "&price=" + price 
-									+ "&token=" + token
+									+ "name=" + System.Uri.EscapeDataString(name) 
+									+ "&order_id=" + System.Uri.EscapeDataString(order_id) 
+									+ "&msg=" + System.Uri.EscapeDataString(msg) 
+									+ "&price=" + System.Uri.EscapeDataString(price) 
+									+ "&token=" + System.Uri.EscapeDataString(token)
 									;
 			Debug.Log("SdkPaymentAMIGO makeOrderId url = " + order_url);
 			HttpService.getInstance().get(order_url, onGetOrderIdBack);

@@ -28,10 +28,10 @@ namespace SdkCenter
 			string price = (int.Parse(map["PRODUCT_PRICE"]) * 100).ToString();
 			string extend_data = getExtendData(map);
 			string order_url = Utils.getWebRoot() + "channel/" + GlobalData.getInstance().getPassType() + "/get_order_id.php?"
-									+ "name=" + name 
-									+ "&order_id=" + order_id 
+									+ "name=" + System.Uri.EscapeDataString(name) 
+									+ "&order_id=" + System.Uri.EscapeDataString(order_id) 
 									+ "&price=" + price 
-									+ "&extend_data=" + extend_data
+									+ "&extend_data=" + System.Uri.EscapeDataString(extend_data)
 									;
 			Debug.Log("SdkPaymentVIVO makeOrderId url = " + order_url);
 			HttpService.getInstance().get(order_url, onGetOrderIdBack);

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Web;
 using Nireus;
 using SdkCenter;
 using Xunit;
@@ -17,14 +19,14 @@ public class ServerJobTests
 			Game game = new Game(channel.Key, serverUp: true);
 			SdkLoginBase login = SdkLoginFactory.create();
 			login.OnLogin("{\"" + channel.Value + "\":\"\"}");
-			login.OnLogin("{\"" + channel.Value + "\":\"sess-" + channel.Key + "\"}");
+			login.OnLogin("{\"" + channel.Value + "\":\"sess+" + channel.Key + "\"}");
 
 			Assert.True(Game.waitFor(() => game.logins.Count > 0), channel.Key);
 			Assert.False(Game.waitFor(() => game.logins.Count > 1, 500), channel.Key);
 			Dictionary<string, string> passport = Game.map(game.logins.Single());
-			Assert.Equal("sess-" + channel.Key, passport["passSsid"]);
+			Assert.Equal("sess+" + channel.Key, passport["passSsid"]);
 			Assert.StartsWith(channel.Key + "_", passport["passToken"]);
-			Assert.Equal("player_sess-" + channel.Key, passport["passName"]);
+			Assert.Equal("player_sess+" + channel.Key, passport["passName"]);
 		}
 	}
 
@@ -64,7 +66,14 @@ public class ServerJobTests
 
 	private static Map<string, string> order(string price)
 	{
-		return new Map<string, string> { { "PASSPORT_TOKEN", "t1" }, { "SERVER_ID", "3" }, { "PAY_ITEM", "gold60" }, { "PRODUCT_NAME", "gold" }, { "PRODUCT_PRICE", price } };
+		return new Map<string, string> { { "PASSPORT_TOKEN", "t+1" }, { "SERVER_ID", "3" }, { "PAY_ITEM", "gold60" }, { "PRODUCT_NAME", "Gold & Gems" }, { "PRODUCT_PRICE", price } };
+	}
+
+	/** The queries of the orders asked of the game server, as it read them */
+	private static NameValueCollection[] asked(string passType)
+	{
+		return GameServer.requests.Where(url => url.Contains("/channel/" + passType + "/get_order_id.php?"))
+			.Select(url => HttpUtility.ParseQueryString(url.Substring(url.IndexOf('?')))).ToArray();
 	}
 
 	[Fact]
@@ -74,11 +83,11 @@ public class ServerJobTests
 		SdkPaymentManager.getInstance().pay(order("6"));
 		Assert.True(Game.waitFor(() => Game.sent("pay").Length == 1));
 		Dictionary<string, string> vivo = Game.map(Game.sent("pay").Single());
-		Assert.Equal("t1|3|gold60", vivo["EXTEND_DATA"]);
+		Assert.Equal("t+1|3|gold60", vivo["EXTEND_DATA"]);
 		Assert.StartsWith("VIVO_", vivo["ORDER_ID"]);
 		Assert.NotEmpty(vivo["ORDER_ACCESS_KEY"]);
 		Assert.Equal(Utils.getWebRoot() + "pay_callback_vivo.php", vivo["PAY_CALLBACK_URL"]);
-		Assert.Contains(GameServer.requests, url => url.Contains("/channel/VIVO/get_order_id.php?") && url.Contains("&price=600&"));
+		Assert.Contains(asked("VIVO"), q => q["price"] == "600" && q["name"] == "Gold & Gems" && q["extend_data"] == "t+1|3|gold60");
 
 		new Game("AMIGO");
 		SdkPaymentManager.getInstance().pay(order(""));
@@ -90,5 +99,6 @@ public class ServerJobTests
 		Assert.StartsWith("AMIGO_", amigo["ORDER_ID"]);
 		Assert.NotEmpty(amigo["SUBMIT_TIME"]);
 		Assert.Equal(Utils.getWebRoot() + "pay_callback_amigo.php", amigo["PAY_CALLBACK_URL"]);
+		Assert.Contains(asked("AMIGO"), q => q["price"] == "6" && q["name"] == "Gold & Gems" && q["token"] == "t+1" && q["msg"] == "t+1|3|gold60");
 	}
 }

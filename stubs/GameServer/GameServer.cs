@@ -43,7 +43,7 @@ public static class GameServer
 
 	private static void respond(HttpListenerContext context)
 	{
-		string url = context.Request.Url.ToString();
+		string url = context.Request.RawUrl;
 		requests.Enqueue(url);
 		Match match = Regex.Match(context.Request.Url.AbsolutePath, @"channel/([^/]+)/(verify|get_order_id)\.php$");
 		object answer = match.Success ? answerFor(match.Groups[1].Value, match.Groups[2].Value, context.Request) : null;
