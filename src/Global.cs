@@ -42,7 +42,7 @@ namespace SdkCenter
 
     private static void startApp()
     {
-       int channelValue = (int)GlobalConfig.getChannelId();
+       int channelValue = GlobalConfig.getChannelId();
        GlobalData.getInstance().setPassType(ChannelDef.getPasstypeByChannel(channelValue));
 
        if(GlobalData.getInstance().getPassType() == "NorteFen"){

@@ -27,7 +27,7 @@ namespace SdkCenter
         {
             string url = Utils.getWebRoot()+"channel/"+GlobalData.getInstance().getPassType()+"/verify.php?ssid="+System.Uri.EscapeDataString(ssid);
             Debug.Log("SdkLogin360 verifySsid URL = " + url);
-            HttpService.getInstance().get(url, new HttpService.HttpCallback(onVerifySsid));
+            HttpService.getInstance().get(url, onVerifySsid);
         }
 
         private void onVerifySsid(string res)

@@ -55,7 +55,7 @@ namespace SdkCenter
         {
             string url = Utils.getWebRoot()+"channel/"+GlobalData.getInstance().getPassType()+"/verify.php?ssid="+System.Uri.EscapeDataString(ssid);
             Debug.Log("SdkLoginUc verifySsid URL = " + url);
-            HttpService.getInstance().get(url, new HttpService.HttpCallback(onVerifySsid));
+            HttpService.getInstance().get(url, onVerifySsid);
         }
 
         private void onVerifySsid(string res)
