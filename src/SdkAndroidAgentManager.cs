@@ -34,7 +34,7 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map).ToString();
+            string jsonList = JsonMapper.ToJson(map);
             callSdkApi("login", jsonList);
         }
 
@@ -47,7 +47,7 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map).ToString();
+            string jsonList = JsonMapper.ToJson(map);
             callSdkApi("logout", jsonList);
         }
 
@@ -59,7 +59,7 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map).ToString();
+            string jsonList = JsonMapper.ToJson(map);
             callSdkApi("pay", jsonList);
         }
 
@@ -72,7 +72,7 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map).ToString();
+            string jsonList = JsonMapper.ToJson(map);
             callSdkApi("switchPassport", jsonList);
         }
 
@@ -84,7 +84,7 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map).ToString();
+            string jsonList = JsonMapper.ToJson(map);
             callSdkApi("enterUserCenter", jsonList);
         }
 
@@ -96,7 +96,7 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map).ToString();
+            string jsonList = JsonMapper.ToJson(map);
             callSdkApi("sendExtData", jsonList);
         }
 
@@ -108,7 +108,7 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map).ToString();
+            string jsonList = JsonMapper.ToJson(map);
             callSdkApi("exitSdk", jsonList);
         }
 
@@ -120,7 +120,7 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map).ToString();
+            string jsonList = JsonMapper.ToJson(map);
             callSdkApi("showExit", jsonList);
         }
 
@@ -138,7 +138,7 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map).ToString();
+            string jsonList = JsonMapper.ToJson(map);
             callSdkApi("queryAddiction", jsonList);
         }
 
@@ -150,7 +150,7 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map).ToString();
+            string jsonList = JsonMapper.ToJson(map);
             callSdkApi("registerRealName", jsonList);
         }
         /** 调用java静态函数 */

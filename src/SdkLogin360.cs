@@ -49,7 +49,7 @@ namespace SdkCenter
                     map.Add("passToken",token);
                     map.Add("passSsid",ssid);
                     map.Add("passName",name);
-                    string json_str = JsonMapper.ToJson(map).ToString();
+                    string json_str = JsonMapper.ToJson(map);
                     Debug.Log("SdkLogin360 onVerifySsid json_str = "+json_str);
                     Debug.Log("SdkLogin360 onVerifySsid addction state = "+GlobalData.getInstance().getAddtionState());
                     callbackLogin(json_str);

@@ -24,7 +24,7 @@ namespace SdkCenter
                 map.Add("passToken",token);
                 map.Add("passSsid",ssid);
                 map.Add("passName",name);
-                string json_str = JsonMapper.ToJson(map).ToString();
+                string json_str = JsonMapper.ToJson(map);
                 Debug.Log("SdkLoginMeizu OnLogin json_str = "+json_str);
 
                 callbackLogin(json_str);

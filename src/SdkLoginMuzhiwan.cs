@@ -51,7 +51,7 @@ namespace SdkCenter
 					login_datas.Add("passSsid", passSsid);
 					login_datas.Add("passName", passName);
 
-					string json_str = JsonMapper.ToJson(login_datas).ToString();
+					string json_str = JsonMapper.ToJson(login_datas);
 					Debug.Log("SdkLoginMuzhiwan onVerifySsid login data ready");
 					callbackLogin(json_str);
 				}
