@@ -57,11 +57,11 @@ namespace SdkCenter
                     /*登录后如果 state不等于 2，需要进行防沉迷的调用*/
                     if (GlobalData.getInstance().getAddtionState() != "2")
                     {
-                      Map<string, string> map_1 = new Map<string, string>();
+                      Map<string, string> addiction_map = new Map<string, string>();
                       //存储 需要上报的参数 map
-                      map_1.Add("PASSPORT_TOKEN", token);
-                      map_1.Add("PASSPORT_SSID", ssid);
-                      SdkAndroidAgentManager.getInstance().queryAddiction(map_1);
+                      addiction_map.Add("PASSPORT_TOKEN", token);
+                      addiction_map.Add("PASSPORT_SSID", ssid);
+                      SdkAndroidAgentManager.getInstance().queryAddiction(addiction_map);
                     }
                 }
 

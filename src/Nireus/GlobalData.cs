@@ -6,7 +6,7 @@ namespace Nireus
 		private static GlobalData _instance = null;
 
 		private string _pass_type = "";
-		private string _addition_state = "";
+		private string _addiction_state = "";
 		private string _pass_token = "";
 		private string _pass_ssid = "";
 
@@ -30,12 +30,12 @@ namespace Nireus
 
 		public void setAdditonState(string state)
 		{
-			_addition_state = state;
+			_addiction_state = state;
 		}
 
 		public string getAddtionState()
 		{
-			return _addition_state;
+			return _addiction_state;
 		}
 
 		/** 游戏登录回调拿到通行证后设置 */
