@@ -34,8 +34,8 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map);
-            callSdkApi("login", jsonList);
+            string jsonStr = JsonMapper.ToJson(map);
+            callSdkApi("login", jsonStr);
         }
 
 
@@ -47,8 +47,8 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map);
-            callSdkApi("logout", jsonList);
+            string jsonStr = JsonMapper.ToJson(map);
+            callSdkApi("logout", jsonStr);
         }
 
         /** 充值接口 */
@@ -59,8 +59,8 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map);
-            callSdkApi("pay", jsonList);
+            string jsonStr = JsonMapper.ToJson(map);
+            callSdkApi("pay", jsonStr);
         }
 
 
@@ -72,8 +72,8 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map);
-            callSdkApi("switchPassport", jsonList);
+            string jsonStr = JsonMapper.ToJson(map);
+            callSdkApi("switchPassport", jsonStr);
         }
 
         /** 进入用户中心接口  */
@@ -84,8 +84,8 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map);
-            callSdkApi("enterUserCenter", jsonList);
+            string jsonStr = JsonMapper.ToJson(map);
+            callSdkApi("enterUserCenter", jsonStr);
         }
 
         /** 发送游戏数据  */
@@ -96,8 +96,8 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map);
-            callSdkApi("sendExtData", jsonList);
+            string jsonStr = JsonMapper.ToJson(map);
+            callSdkApi("sendExtData", jsonStr);
         }
 
         /** SDK的退出接口 map 需要传入所有游戏数据   */
@@ -108,8 +108,8 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map);
-            callSdkApi("exitSdk", jsonList);
+            string jsonStr = JsonMapper.ToJson(map);
+            callSdkApi("exitSdk", jsonStr);
         }
 
         /** SDK的退出界面 map 需要传入所有游戏数据   */
@@ -120,8 +120,8 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map);
-            callSdkApi("showExit", jsonList);
+            string jsonStr = JsonMapper.ToJson(map);
+            callSdkApi("showExit", jsonStr);
         }
 
         /** 渠道登录 指定的类型 */
@@ -138,8 +138,8 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map);
-            callSdkApi("queryAddiction", jsonList);
+            string jsonStr = JsonMapper.ToJson(map);
+            callSdkApi("queryAddiction", jsonStr);
         }
 
         /** 注册实名 */
@@ -150,8 +150,8 @@ namespace SdkCenter
                 map = new Dictionary<string, string>();
             }
 
-            string jsonList = JsonMapper.ToJson(map);
-            callSdkApi("registerRealName", jsonList);
+            string jsonStr = JsonMapper.ToJson(map);
+            callSdkApi("registerRealName", jsonStr);
         }
         /** 调用java静态函数 */
         private void callSdkApi(string method,string param)
